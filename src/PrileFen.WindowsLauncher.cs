@@ -54,13 +54,13 @@ internal static class Launcher
         string directory = AppDomain.CurrentDomain.BaseDirectory;
         // "--check" must be the only argument; it suppresses every dialog and returns before
         // anything is launched, so the result is carried by the exit code alone.
-        bool waitForOpen = args.Length == 1 && args[0] == "--check";
+        bool checkOnly = args.Length == 1 && args[0] == "--check";
         // Exit codes: 64 for any arguments other than a single "--check", 2 when required files
         // are missing, 3 when the browser cannot be started, 0 on success.
-        if (args.Length != 0 && !waitForOpen) return 64;
+        if (args.Length != 0 && !checkOnly) return 64;
         if (!HasRequiredFiles(directory))
         {
-            if (!waitForOpen) MessageBox.Show(
+            if (!checkOnly) MessageBox.Show(
                 Message(
                     "La instalación está incompleta. Vuelve a ejecutar el instalador oficial de PrileFen en esta misma cuenta de Windows. No borres los datos del navegador.\n\nSoporte: help@support.example",
                     "The installation is incomplete. Run the official PrileFen installer again in this Windows account. Do not clear your browser data.\n\nSupport: help@support.example",
@@ -70,7 +70,7 @@ internal static class Launcher
                 MessageBoxIcon.Error);
             return 2;
         }
-        if (waitForOpen) return 0;
+        if (checkOnly) return 0;
         try
         {
             ProcessStartInfo start = GetStartInfo(directory);
