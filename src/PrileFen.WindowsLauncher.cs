@@ -73,8 +73,7 @@ internal static class Launcher
         if (checkOnly) return 0;
         try
         {
-            ProcessStartInfo start = GetStartInfo(directory);
-            Process.Start(start);
+            Process.Start(GetStartInfo(directory));
             return 0;
         }
         catch (Exception exception)
